@@ -1,0 +1,21 @@
+// Stand-in of UnityEngine.GUI (immediate mode): nothing is drawn; a button is pressed when the host clicks in its rect.
+namespace UnityEngine
+{
+	public class GUISkin : Object { }
+
+	public static class GUI
+	{
+		public static GUISkin skin;
+
+		/// <summary>True in the frame the mouse is released inside the rect (GUI y grows downward).</summary>
+		public static bool Button(Rect position, string text)
+		{
+			Vector3 m = Input.mousePosition;
+			return Input.GetMouseButtonUp(0) && position.Contains(new Vector2(m.x, Screen.height - m.y));
+		}
+
+		public static void Label(Rect position, string text) { }
+		public static void DrawTexture(Rect position, Texture image) { }
+		public static float VerticalScrollbar(Rect position, float value, float size, float topValue, float bottomValue) { return value; }
+	}
+}
