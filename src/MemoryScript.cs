@@ -31,8 +31,8 @@ public class MemoryScript : MonoBehaviour {
 	void CollectShopData(){
 		buyPets = new List<string>();
 		foreach(KeyValuePair<string, ItemSlotScript> it in shop.PetItem){
-			// Any status other than NONE counts as bought.
-			if(it.Value.status != SHOP_ITEM_STATUS.NONE){
+			// Any status other than UnBuy counts as bought.
+			if(it.Value.status != ItemStatus.UnBuy){
 				buyPets.Add(it.Key);
 			}
 		}

@@ -23,11 +23,11 @@ public class QuitAndBackButtonAndroid : MonoBehaviour {
 				Core.GUI.Hide("MainMenu");
 			}
 			else if(Core.GUI.MenuShowCur == "GameMode"){
-				// GameMode, Gameplay, Lose and Next all go back through the game mode button; Lose
+				// GameMode, GamePlay, Lose and Next all go back through the game mode button; Lose
 				// and Next hide their panel first.
 				gamemodeB.SendMessage("OnFingerUp");
 			}
-			else if(Core.GUI.MenuShowCur == "Gameplay"){
+			else if(Core.GUI.MenuShowCur == "GamePlay"){
 				gamemodeB.SendMessage("OnFingerUp");
 			}
 			else if(Core.GUI.MenuShowCur == "Lose"){

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using Core;
 
 /// <summary>
 /// Shop screen controller. Keeps page state, builds the pet and cup item lists, handles drag
@@ -768,14 +767,14 @@ public class ShopScript : MonoBehaviour {
         PlayerPrefs.SetInt("Cash", Core.System.cash);
 		
 		foreach(KeyValuePair<string, ItemSlotScript> p in PetItem){
-			// Writes 0 when the status is Buy and 1 otherwise. The analytics call fires for every
+			// Writes 0 when the status is UnBuy and 1 otherwise. The analytics call fires for every
 			// item, not only new purchases.
-			PlayerPrefs.SetInt("Pet"+p.Key,p.Value.status == ItemStatus.Buy?0:1);
+			PlayerPrefs.SetInt("Pet"+p.Key,p.Value.status == ItemStatus.UnBuy?0:1);
 			PlaytomicManager.P7_1_2_BuyPets(p.Key);
 		}
 		
 		foreach(KeyValuePair<string, ItemSlotScript> p in CupItem){
-			PlayerPrefs.SetInt("Cup"+p.Key,p.Value.status == ItemStatus.Buy?0:1);
+			PlayerPrefs.SetInt("Cup"+p.Key,p.Value.status == ItemStatus.UnBuy?0:1);
 			PlaytomicManager.P7_2_2_BuyCup(p.Key);
 		}
 	}
@@ -843,6 +842,7 @@ public class ShopScript : MonoBehaviour {
 	
 	public void OpenCashShop()
 	{
+		CashShop(true);
 	}
 	#endregion
 }

@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Core;
 
 public class SoundEffectManager : MonoBehaviour {
 	AudioSource[] ado;
@@ -62,7 +61,7 @@ public class SoundEffectManager : MonoBehaviour {
         }
     }
 	
-    public static IEnumerator SoundWithDelay(string clip, bool pitch, float delay){
+    public static IEnumerator SoundWithDelay(string clip, bool pitch, float delay = 0){
         yield return new WaitForSeconds(delay);
         SoundOneShot(clip,pitch);
     }

@@ -16,10 +16,11 @@ public class WinDisp : Button {
 	}
 	
 	/// <summary>
-	/// Only waits and then ends; nothing follows the wait.
+	/// Waits for the panel to come in, then starts moving the won score into the points.
 	/// </summary>
 	IEnumerator CountDown(){
 		yield return new WaitForSeconds(0.5f);
+		Core.System.StartCoroutine(Core.System.ScoreTransfer());
 	}
 	
 	/// <summary>
