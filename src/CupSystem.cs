@@ -1423,6 +1423,7 @@ public class CupSystem : MonoBehaviour {
 			PlaytomicManager.P3_7_2_LoseMenuClickRetry();
 			cash--;
 			PlayerPrefs.SetInt("Cash", cash);
+			Core.GUI.UpdateCash();
 			
 			status = SwitchStatus.Ready;
 			PlayerPrefs.SetInt ("level"+mode, level);

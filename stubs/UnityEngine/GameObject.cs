@@ -19,11 +19,11 @@ namespace UnityEngine
 		{
 			this.name = name;
 			Runtime.Register(this);
-			AddComponent<Transform>();
+			transform = AddComponent<Transform>();
 		}
 
 		public GameObject gameObject { get { return this; } }
-		public Transform transform { get { return (Transform)components[0]; } }
+		public Transform transform { get; private set; }
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
 		public Animation animation { get { return GetComponent<Animation>(); } }
