@@ -153,8 +153,8 @@ public class ShopScript : MonoBehaviour {
 		idSelect[0] = oneslot.GetSpriteIdByName("Un Select Button");
 		idSelect[1] = oneslot.GetSpriteIdByName("Select Button");
 		
-		// Captured before the shift below. DragMove places both lists relative to this value, so
-		// the lists stay off screen until the first drag in a shop page.
+		// Captured before the shift below. Opening a shop page and DragMove place both lists
+		// relative to this value; until then the lists wait off screen.
 		startTexturePos = storeTexture.localPosition;
 		
 		storeTexture.position = storeTexture.position + (Vector3.right * 4);
@@ -249,6 +249,7 @@ public class ShopScript : MonoBehaviour {
 		SendHelper("Button Buy Gold","Hide");
 		
 		ShowTextureItem(true);
+		storeTexture.localPosition = startTexturePos;
 		
 		StartCoroutine(SoundEffectManager.SoundWithDelay("cupshuffle",true,0.5f));
 		Debug.Log("ShowPetShop");
@@ -282,6 +283,7 @@ public class ShopScript : MonoBehaviour {
 		SendHelper("Button Buy Gold","Hide");
 		StartCoroutine(SoundEffectManager.SoundWithDelay("cupshuffle",true,0.5f));
 		ShowCupItem(true);
+		storeCup.localPosition = startTexturePos;
 	}
 	
 	void ClickHelpShop()
