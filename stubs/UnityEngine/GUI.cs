@@ -16,6 +16,7 @@ namespace UnityEngine
 
 		public static void Label(Rect position, string text) { }
 		public static void DrawTexture(Rect position, Texture image) { }
-		public static float VerticalScrollbar(Rect position, float value, float size, float topValue, float bottomValue) { return value; }
+		/// <summary>The value kept between the ends, less the thumb's size, as Unity's scrollbar does.</summary>
+		public static float VerticalScrollbar(Rect position, float value, float size, float topValue, float bottomValue) { return Mathf.Clamp(value, Mathf.Min(topValue, bottomValue), Mathf.Max(topValue, bottomValue) - size); }
 	}
 }
