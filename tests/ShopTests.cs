@@ -1,0 +1,143 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+public class ShopTests
+{
+	static ShopScript Shop { get { return Core.System.shop; } }
+
+	static void Page(string button) { Play.Run("tap ShopButton", "wait 1", "tap " + button, "wait 1.5"); }
+
+	static bool Shown(string name) { return Commands.Visible(GameObject.Find(name)); }
+
+	static ItemStatus Status(string pet) { return Shop.PetItem[pet].status; }
+
+	static void StartWith(int point, int cash)
+	{
+		Play.Start(() => { PlayerPrefs.SetInt("Point", point); PlayerPrefs.SetInt("Cash", cash); });
+	}
+
+	[Fact]
+	public void APetCostumeIsPreviewedBoughtEquippedAndKeptAfterARestart()
+	{
+		string file = Path.GetTempFileName();
+		Host.Reset(0, file);
+		Scene.Build();
+		Play.Run("wait 7", "tap RemindLater", "wait 1");
+		Page("Button Pet");
+		Assert.True(Shown("Pirate Item"));
+		Play.Run("tap Pirate Item", "wait 0.5");
+		Assert.Equal("pirate", Shop.pet.renderer.sharedMaterial.mainTexture.name);
+		Assert.Equal(ItemStatus.UnBuy, Status("Pirate"));
+		Play.Run("tap Pirate Item", "wait 0.5");
+		Assert.Equal(ItemStatus.NoEquip, Status("Pirate"));
+		Assert.Equal(1000, PlayerPrefs.GetInt("Point"));
+		Assert.Equal(0, PlayerPrefs.GetInt("PetNinja"));
+		Play.Run("tap Pirate Item", "wait 0.5", "tap BackButton", "wait 1");
+		Assert.Equal(ShopPage.ShopMenu, Shop.page);
+		Play.Run("tap BackButton", "wait 1");
+		Assert.True(Shown("PlayButton"));
+		Assert.Equal("pirate", Core.System.hegdehogs[1].body.renderer.material.mainTexture.name);
+		Host.Reset(0, file);
+		Scene.Build();
+		Play.Run("wait 7");
+		File.Delete(file);
+		Assert.Equal(ItemStatus.Equip, Status("Pirate"));
+		Assert.Equal(ItemStatus.UnBuy, Status("Ninja"));
+		Assert.Equal(ItemStatus.NoEquip, Status("Sparky"));
+	}
+
+	[Fact]
+	public void ACupTextureShowsItsEffectAndCashBuysIt()
+	{
+		Play.Start();
+		Page("Button Cup");
+		Play.Run("tap Fire Item", "wait 0.5");
+		Assert.True(Core.System.cupEffect.cupShop.enableEmission);
+		Play.Run("tap Fire Item", "wait 0.5");
+		Assert.Equal(3, PlayerPrefs.GetInt("Cash"));
+		Assert.Equal(1, PlayerPrefs.GetInt("CupFire"));
+		Assert.Equal(0, PlayerPrefs.GetInt("CupWood"));
+		Play.Run("tap BackButton", "wait 1");
+		Assert.False(Core.System.cupEffect.cupShop.enableEmission);
+		Assert.Equal("star", Shop.cup.renderer.sharedMaterial.mainTexture.name);
+		Assert.True(Shown("Button Cup"));
+	}
+
+	[Fact]
+	public void DraggingScrollsTheListAndTurnsTheModelUntilATap()
+	{
+		Play.Start();
+		Page("Button Pet");
+		Assert.False(Shown("Ninja Item"));
+		Play.Run("drag 1250 600 1250 100", "wait 0.5");
+		Assert.True(Shown("Ninja Item"));
+		Transform model = GameObject.Find("Model Pet").transform;
+		Play.Run("drag 280 360 400 360", "wait 0.2");
+		Assert.NotEqual(180, model.eulerAngles.y, 0);
+		Play.Run("click 640 700", "wait 1");
+		Assert.InRange(model.eulerAngles.y, 179, 181);
+	}
+
+	[Fact]
+	public void HelpItemsAndGoldAreBoughtWithPoints()
+	{
+		Play.Start();
+		Page("Button Help");
+		Play.Run("tap BuyCallHelp3", "wait 0.5");
+		Assert.Equal(3, PlayerPrefs.GetInt("ItemAsk"));
+		Assert.Equal(2000, PlayerPrefs.GetInt("Point"));
+		Play.Run("tap BackButton", "wait 1", "tap Button Buy Gold", "wait 0.5");
+		Assert.Equal(1000, PlayerPrefs.GetInt("Point"));
+		Assert.Equal(6, PlayerPrefs.GetInt("Cash"));
+	}
+
+	[Fact]
+	public void TooFewPointsOrCashBuyNothing()
+	{
+		StartWith(900, 1);
+		Page("Button Pet");
+		Play.Run("tap Pirate Item", "tap Pirate Item", "tap BackButton", "wait 1", "tap Button Cup", "wait 1.5");
+		Play.Run("tap Fire Item", "tap Fire Item", "tap BackButton", "wait 1", "tap Button Buy Gold", "tap Button Help", "wait 1.5");
+		Play.Run("tap BuyCupKiller10", "wait 0.5");
+		Assert.Equal(ItemStatus.UnBuy, Status("Pirate"));
+		Assert.Equal(ItemStatus.UnBuy, Shop.CupItem["Fire"].status);
+		Assert.Equal(0, Core.Data.itemDest);
+		Assert.Equal(900, Core.System.point);
+		Assert.Equal(1, Core.System.cash);
+	}
+
+	[Fact]
+	public void TheCashShopAsksTheStoreAndNotPaidAddsNothing()
+	{
+		Play.Start();
+		Page("Button Pet");
+		StringWriter log = new StringWriter();
+		TextWriter stdout = Console.Out;
+		Console.SetOut(log);
+		Play.Run("tap AddCash", "wait 1", "tap CashPack2", "wait 0.5");
+		Console.SetOut(stdout);
+		Assert.Equal(ShopPage.CashShop, Shop.page);
+		Assert.Contains("[store] product table requested", log.ToString());
+		Assert.Contains("[store] purchase of choice 1", log.ToString());
+		Assert.Equal(5, Core.System.cash);
+		Play.Run("tap BackButton", "wait 1");
+		Assert.Equal(ShopPage.PetShop, Shop.page);
+		Assert.False(Shown("CashPack2"));
+	}
+
+	[Fact]
+	public void TheShopOpenedAfterAWinGoesBackToNext()
+	{
+		Play.Start();
+		Play.ToSelect("Chase");
+		Play.Tap(Play.Cup(true));
+		Play.Until(() => Shown("NextShopButton"));
+		Play.Run("wait 1", "tap NextShopButton", "wait 1");
+		Assert.True(Shown("Button Pet"));
+		Play.Run("tap BackButton", "wait 1");
+		Assert.True(Shown("NextButton"));
+		Assert.False(Shown("PlayButton"));
+	}
+}
