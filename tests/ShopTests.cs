@@ -62,7 +62,7 @@ public class ShopTests
 		Play.Run("tap BackButton", "wait 1");
 		Assert.False(Core.System.cupEffect.cupShop.enableEmission);
 		Assert.Equal("star", Shop.cup.renderer.sharedMaterial.mainTexture.name);
-		Assert.True(Shown("Button Cup"));
+		Assert.Equal(ShopPage.ShopMenu, Shop.page);
 	}
 
 	[Fact]
