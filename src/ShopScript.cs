@@ -347,9 +347,7 @@ public class ShopScript : MonoBehaviour {
 				
 				// The scrollbar stays drawn for 0.6 s while the list slides away, then turns off.
 				StartCoroutine(DelayUpdate(0.6f,false));
-				// The P7_5_1 pet-costume metric is reported from the cup page, and P7_5_2 from the
-				// pet page.
-				PlaytomicManager.P7_5_1_TimeToSeePetCostumes(Time.timeSinceLevelLoad - timeStartSee);
+				PlaytomicManager.P7_5_2_TimeToSeeCupTextures(Time.timeSinceLevelLoad - timeStartSee);
 			}
 			else if(page == ShopPage.PetShop)
 			{
@@ -369,7 +367,7 @@ public class ShopScript : MonoBehaviour {
 				ShowTextureItem(false);
 				storeTexture.BroadcastMessage("Selecting",string.Empty,SendMessageOptions.DontRequireReceiver);
 				StartCoroutine(DelayUpdate(0.6f,false));
-				PlaytomicManager.P7_5_2_TimeToSeeCupTextures(Time.timeSinceLevelLoad - timeStartSee);
+				PlaytomicManager.P7_5_1_TimeToSeePetCostumes(Time.timeSinceLevelLoad - timeStartSee);
 			}
 			else if(page == ShopPage.HelpShop)
 			{
