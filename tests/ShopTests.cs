@@ -13,6 +13,15 @@ public class ShopTests
 
 	static ItemStatus Status(string pet) { return Shop.PetItem[pet].status; }
 
+	static string Logged(params string[] lines)
+	{
+		StringWriter log = new StringWriter();
+		TextWriter stdout = Console.Out;
+		Console.SetOut(log);
+		try { Play.Run(lines); } finally { Console.SetOut(stdout); }
+		return log.ToString();
+	}
+
 	static void StartWith(int point, int cash)
 	{
 		Play.Start(() => { PlayerPrefs.SetInt("Point", point); PlayerPrefs.SetInt("Cash", cash); });
@@ -59,7 +68,7 @@ public class ShopTests
 		Assert.Equal(3, PlayerPrefs.GetInt("Cash"));
 		Assert.Equal(1, PlayerPrefs.GetInt("CupFire"));
 		Assert.Equal(0, PlayerPrefs.GetInt("CupWood"));
-		Play.Run("tap BackButton", "wait 1");
+		Assert.Contains("[metric] TimeToSeeCupTextures", Logged("tap BackButton", "wait 1"));
 		Assert.False(Core.System.cupEffect.cupShop.enableEmission);
 		Assert.Equal("star", Shop.cup.renderer.sharedMaterial.mainTexture.name);
 		Assert.Equal(ShopPage.ShopMenu, Shop.page);
@@ -113,14 +122,11 @@ public class ShopTests
 	{
 		Play.Start();
 		Page("Button Pet");
-		StringWriter log = new StringWriter();
-		TextWriter stdout = Console.Out;
-		Console.SetOut(log);
-		Play.Run("tap AddCash", "wait 1", "tap CashPack2", "wait 0.5");
-		Console.SetOut(stdout);
+		string log = Logged("tap AddCash", "wait 1", "tap CashPack2", "wait 0.5");
 		Assert.Equal(ShopPage.CashShop, Shop.page);
-		Assert.Contains("[store] product table requested", log.ToString());
-		Assert.Contains("[store] purchase of choice 1", log.ToString());
+		Assert.Contains("[store] product table requested", log);
+		Assert.Contains("[store] purchase of choice 1", log);
+		Assert.Contains("[metric] BuyCashShopChoice2", log);
 		Assert.Equal(5, Core.System.cash);
 		Play.Run("tap BackButton", "wait 1");
 		Assert.Equal(ShopPage.PetShop, Shop.page);
