@@ -106,10 +106,12 @@ public class GUIManager : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Shows the game mode menu with each mode's saved and best level.
+	/// Shows the game mode menu with each mode's saved and best level. The game mode button, hidden
+	/// with GamePlay, takes input again: the back key goes through it from this menu.
 	/// </summary>
 	void ShowGameMode () {
 		Show("GameMode");
+		Show("GameModeButton");
 		GameObject.Find("GameMode").BroadcastMessage("SetStage", SendMessageOptions.DontRequireReceiver);
 	}
 	

@@ -29,7 +29,8 @@ namespace UnityEngine
 		/// <summary>Distance along the ray to the box, or -1 when it misses.</summary>
 		internal float Intersect(Ray ray)
 		{
-			Vector3 min = Min, max = Max;
+			Vector3 min = Min, max = Max, s = transform.lossyScale;
+			if (s.x == 0 || s.y == 0 || s.z == 0) return -1f; // a box shrunk to nothing takes no hits, as in Unity
 			float near = 0f, far = float.MaxValue;
 			float[] o = { ray.origin.x, ray.origin.y, ray.origin.z }, d = { ray.direction.x, ray.direction.y, ray.direction.z };
 			float[] lo = { min.x, min.y, min.z }, hi = { max.x, max.y, max.z };
