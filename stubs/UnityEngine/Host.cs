@@ -65,23 +65,32 @@ namespace UnityEngine
 			Application.quitRequested = false;
 			GUI.skin = null;
 			string engine = typeof(Object).Assembly.GetName().Name;
-			foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
-				if (Array.Exists(a.GetReferencedAssemblies(), r => r.Name == engine))
-					foreach (Type t in a.GetTypes())
+			List<Assembly> scripts = new List<Assembly>(AppDomain.CurrentDomain.GetAssemblies());
+			// The assemblies these use are loaded now, so their statics are read before any of their code runs.
+			for (int i = 0; i < scripts.Count; i++)
+				if (Array.Exists(scripts[i].GetReferencedAssemblies(), r => r.Name == engine))
+				{
+					foreach (AssemblyName r in scripts[i].GetReferencedAssemblies())
+						if (!scripts.Exists(a => a.GetName().Name == r.Name)) scripts.Add(Assembly.Load(r));
+					foreach (Type t in scripts[i].GetTypes())
 						ResetStatics(t);
+				}
 		}
+
+		// The value each static field had at load: .NET runs a type's initializer once only, so it is read the first time.
+		static readonly Dictionary<FieldInfo, object> atLoad = new Dictionary<FieldInfo, object>();
 
 		static void ResetStatics(Type t)
 		{
 			if (t.IsGenericTypeDefinition || t.IsDefined(typeof(CompilerGeneratedAttribute))) return;
-			bool any = false;
 			foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				if (!f.IsLiteral && !f.IsInitOnly)
 				{
-					f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
-					any = true;
+					if (!atLoad.TryGetValue(f, out object v)) atLoad[f] = v = f.GetValue(null);
+					// An empty collection made at load is made anew, so nothing carries over.
+					if (v is System.Collections.ICollection c && c.Count == 0 && !(v is Array)) v = Activator.CreateInstance(v.GetType());
+					f.SetValue(null, v);
 				}
-			if (any && t.TypeInitializer != null) t.TypeInitializer.Invoke(null, null);
 		}
 	}
 }
