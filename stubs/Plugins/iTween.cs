@@ -121,12 +121,13 @@ public class iTween : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Runs when the delay ends: stops running tweens of the same kind and reads the start values.
+	/// Runs when the delay ends: stops running tweens of the same kind (value tweens run side by side,
+	/// as in iTween) and reads the start values.
 	/// </summary>
 	void Begin(){
 		started = true;
 		foreach(iTween t in gameObject.GetComponents<iTween>()){
-			if(t != this && t.started && !t.done && t.kind == kind){
+			if(t != this && t.started && !t.done && t.kind == kind && kind != Kind.Value){
 				t.done = true;
 				Destroy(t);
 			}
