@@ -1254,6 +1254,7 @@ public class CupSystem : MonoBehaviour {
 		if (gambleCash > 0) {
 			Core.GUI.InstanceCoinUp();
 			cash += gambleCash;
+			PlayerPrefs.SetInt("Cash", cash);
 			gambleCash = 0;
 			Core.GUI.UpdateCash();
 		}
