@@ -81,7 +81,15 @@ namespace UnityEngine
 					f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
 					any = true;
 				}
-			if (any && t.TypeInitializer != null) t.TypeInitializer.Invoke(null, null);
+			if (any && t.TypeInitializer != null)
+			{
+				// Reflection's Invoke only makes sure the initializer ran once; a direct call runs it again.
+				System.Reflection.Emit.DynamicMethod run = new System.Reflection.Emit.DynamicMethod("", null, null, t, true);
+				System.Reflection.Emit.ILGenerator il = run.GetILGenerator();
+				il.Emit(System.Reflection.Emit.OpCodes.Call, t.TypeInitializer);
+				il.Emit(System.Reflection.Emit.OpCodes.Ret);
+				run.Invoke(null, null);
+			}
 		}
 	}
 }
