@@ -740,7 +740,6 @@ public class CupSystem : MonoBehaviour {
 		LunarAdmob.HideBanner();
 		
 		Debug.Log ("CoverAll");
-		isReplay = false;
 		status = SwitchStatus.Cover;
 		for (int i = 0; i < cups.Count; i++) {
 			cups[i].Cover();
@@ -970,6 +969,7 @@ public class CupSystem : MonoBehaviour {
 		if (gamblePoint <= 0 && !isReplay) {
 			Core.GUI.Show("HelpItem");
 		}
+		isReplay = false;
 		if (mode == GameMode.Memory) {
 			help.MemoryMode();
 		} else {
