@@ -22,7 +22,7 @@ public class iTween : MonoBehaviour {
 	bool started, done, local;
 	LoopType loop;
 	Vector3 from, to;
-	Vector3[] path;		// polyline from the start position through the given points
+	Vector3[] path;		// polyline from the start position (unless movetopath is false) through the given points
 	float pathLength;
 	Color fromColor, toColor;
 	float fromValue, toValue, value;
@@ -141,10 +141,12 @@ public class iTween : MonoBehaviour {
 				Vector3[] points = args["path"] as Vector3[];
 				Transform[] marks = args["path"] as Transform[];
 				int count = points != null ? points.Length : marks.Length;
-				path = new Vector3[count + 1];
+				// With movetopath false the object jumps to the first point, as iTween does.
+				int first = args["movetopath"] is bool && !(bool)args["movetopath"] ? 0 : 1;
+				path = new Vector3[count + first];
 				path[0] = from;
 				for(int i = 0; i < count; i++){
-					path[i + 1] = points != null ? points[i] : At(marks[i]);
+					path[i + first] = points != null ? points[i] : At(marks[i]);
 				}
 				pathLength = 0;
 				for(int i = 1; i < path.Length; i++){
