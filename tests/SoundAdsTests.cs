@@ -113,6 +113,7 @@ public class SoundAdsTests
 	public void EveryFifthNextShowsAnInterstitial()
 	{
 		Play.Start();
+		Core.System.gambleChance = 0;
 		Play.ToSelect("Chase");
 		for (int i = 1; i <= 5; i++)
 		{
