@@ -25,8 +25,6 @@ namespace UnityEngine
 		/// <summary>For the host: a clip under this name.</summary>
 		public void AddClip(string name) { states.Add(new AnimationState { name = name }); }
 
-		public bool IsPlaying(string name) { AnimationState s = this[name]; return s != null && s.playing; }
-
 		/// <summary>Starts the state (a playing one goes on) and stops the others on its layer.</summary>
 		public void CrossFade(string name, float fadeLength = 0.3f)
 		{

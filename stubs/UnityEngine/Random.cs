@@ -10,7 +10,6 @@ namespace UnityEngine
 		/// <summary>The int form leaves out max, the float form takes it in.</summary>
 		public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
 		public static float Range(float min, float max) { return min + (float)rng.NextDouble() * (max - min); }
-		public static float value { get { return (float)rng.NextDouble(); } }
 
 		public static Vector3 insideUnitSphere
 		{

@@ -66,7 +66,6 @@ namespace UnityEngine
 		}
 
 		public void LookAt(Vector3 worldPosition) { rotation = Quaternion.LookRotation(worldPosition - position, Vector3.up); }
-		public void LookAt(Transform target) { LookAt(target.position); }
 
 		/// <summary>A child by name, or by a path of names separated by '/'.</summary>
 		public Transform Find(string name)
