@@ -181,8 +181,9 @@ public class CupSystem : MonoBehaviour {
 			if (!gambleScript.isPlayGamble) {
 				// From gambleBaseLVL onward, a gamble can be offered every gamblePerLVL levels,
 				// with a gambleChance% chance each time. With the defaults 5/2/50 this means
-				// levels 5, 7, 9 and so on, at 50%.
-				if (level >= gambleBaseLVL) {
+				// levels 5, 7, 9 and so on, at 50%. The first time at gambleBaseLVL, page 4 opens
+				// and the gamble is always offered.
+				if (level > gambleBaseLVL || (level == gambleBaseLVL && PlayerPrefs.GetInt("OpenTutorialPage4") != 0)) {
 					int tempLVL = level - gambleBaseLVL;
 					if (tempLVL % gamblePerLVL == 0 && Random.Range( 0, 100 ) < gambleChance ){
 						gambleScript.GambleTime();
@@ -192,8 +193,6 @@ public class CupSystem : MonoBehaviour {
 						Core.GUI.Hide("Replay");
 					}
 				} else {
-					// This branch is reached only when level is below gambleBaseLVL, so with a
-					// base of 5 the level == 5 test cannot pass here.
 					if (PlayerPrefs.GetInt("OpenTutorialPage4") == 0 && level == 5) {
 						GameObject.Find("TutorialManager").SendMessage("OpenTutorialInGame", 4);
 						PlayerPrefs.SetInt("OpenTutorialPage4", 1);

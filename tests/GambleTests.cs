@@ -10,10 +10,25 @@ public class GambleTests
 		{
 			PlayerPrefs.SetInt("levelChase", 5);
 			PlayerPrefs.SetInt("Point", point);
+			PlayerPrefs.SetInt("OpenTutorialPage4", 1);
 			PlayerPrefs.SetInt("OpenTutorialPage5", 1);
 		});
 		Play.Run("tap PlayButton", "wait 1", "tap Chase");
 		Play.Until(() => Commands.Visible(GameObject.Find("PlayGamble")));
+	}
+
+	[Fact]
+	public void TheFirstRoundAtLevelFiveOpensPageFourAndAlwaysOffersTheGamble()
+	{
+		Play.Start(() => { PlayerPrefs.SetInt("levelChase", 5); PlayerPrefs.SetInt("OpenTutorialPage5", 1); });
+		Core.System.gambleChance = 0;
+		Play.Run("tap PlayButton", "wait 1", "tap Chase", "wait 4");
+		Assert.True(Commands.Visible(GameObject.Find("Page4")));
+		Assert.Equal(1, PlayerPrefs.GetInt("OpenTutorialPage4"));
+		Play.Run("click 640 100", "wait 1");
+		Assert.False(Commands.Visible(GameObject.Find("Page4")));
+		Assert.True(Commands.Visible(GameObject.Find("PlayGamble")));
+		Assert.True(Commands.Visible(GameObject.Find("SkipGamble")));
 	}
 
 	static int Number(string name) { return int.Parse(GameObject.Find(name).GetComponent<tk2dTextMesh>().text); }

@@ -21,6 +21,7 @@ public class MovingPartsTests
 		{
 			PlayerPrefs.SetInt("levelChase", 5);
 			PlayerPrefs.SetInt("OpenTutorialPage3", 1);
+			PlayerPrefs.SetInt("OpenTutorialPage4", 1);
 			PlayerPrefs.SetInt("OpenTutorialPage5", 1);
 		});
 		Play.Run("tap PlayButton", "wait 1", "tap Chase");

@@ -112,7 +112,7 @@ public class SoundAdsTests
 	[Fact]
 	public void EveryFifthNextShowsAnInterstitial()
 	{
-		Play.Start();
+		Play.Start(() => PlayerPrefs.SetInt("OpenTutorialPage4", 1));
 		Core.System.gambleChance = 0;
 		Play.ToSelect("Chase");
 		for (int i = 1; i <= 5; i++)
