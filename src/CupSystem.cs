@@ -1325,7 +1325,7 @@ public class CupSystem : MonoBehaviour {
 			extraAnswer--;
 		} else {
 			answered++;
-			if (!isC) {
+			if (!isC && !destroyMode) {
 				answered = answerAble;
 			}
 		}

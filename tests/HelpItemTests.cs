@@ -38,6 +38,20 @@ public class HelpItemTests
 	}
 
 	[Fact]
+	public void CupKillerOnAnEmptyCupLeavesBothPicksWithTwoBalls()
+	{
+		Play.Start(() => Items(1));
+		Play.ToSelect("Advance");
+		Play.Run("wait 1", "tap CupKiller");
+		Play.Tap(Play.Cup(false));
+		Play.Run("wait 3");
+		Play.Tap(Play.Cup(true));
+		Play.Run("wait 2");
+		Play.Tap(Play.Cup(true));
+		Play.Until(() => Core.System.status == SwitchStatus.Win);
+	}
+
+	[Fact]
 	public void SecondChanceForgivesOneWrongPickOnly()
 	{
 		Pick(1);
