@@ -146,7 +146,7 @@ public class BirdScript : MonoBehaviour {
 		}
 		
 		yield return new WaitForSeconds( myWork.queueTime );
-		// Advice and BackToWork stop the chain here; EndAdvice or BackToWork restarts it.
+		// Advice and BackToWork stop the chain here; EndAdvice, BackToWork or ShotDown restarts it.
 		if(stopWork)
 			yield break;
 		// The queue may have been cleared during the wait, so removal is guarded.
@@ -463,8 +463,9 @@ public class BirdScript : MonoBehaviour {
 	void ShotDown()
 	{
 		myQueue.Clear();
-		// myWork is cleared so AddQueue starts the flyout at once.
+		// myWork and stopWork are cleared so AddQueue starts the flyout at once and it can end.
 		myWork = null;
+		stopWork = false;
 		anim.Stop();
 		AddQueue(new BirdQueue("flyout", 8f));
 	}

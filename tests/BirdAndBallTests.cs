@@ -54,6 +54,22 @@ public class BirdAndBallTests
 	}
 
 	[Fact]
+	public void ABirdTappedOnItsWayToAdviseComesBackInALaterRound()
+	{
+		Round(3, 3, () => PlayerPrefs.SetInt("ItemAsk", 1));
+		BirdScript bird = Core.System.birdScript;
+		Play.ToSelect();
+		Play.Run("wait 1", "tap CallHelp", "wait 0.3", "tap Bird");
+		Assert.Equal("flyout", bird.myQueue[0].type);
+		Play.Tap(Play.Cup(true));
+		Play.Until(() => Commands.Visible(GameObject.Find("NextButton")));
+		Play.Run("wait 8");
+		Core.System.bChcBird = 100;
+		Play.Run("tap NextButton");
+		Play.Until(() => bird.state == BirdScript.bState.OnGround, 20);
+	}
+
+	[Fact]
 	public void ATappedBallFallsAndIsGoneAfterThreeSeconds()
 	{
 		Round(10, 6);
