@@ -56,9 +56,8 @@ public class SoundOnOffBtn : Button {
 		}
 		else{
 			PlaytomicManager.P1_6_2_ClickMuteOff();
-			Off();
-			// The click plays after Off() has already paused the listener.
 			SoundEffectManager.SoundOneShot(SFX_click.name);
+			Off();
 			PlayerPrefs.SetInt("SoundON",0);
 		}
 	}

@@ -26,10 +26,10 @@ public class SoundAdsTests
 	static float Music() { return GameObject.Find("SoundBackGroundManager").GetComponent<AudioSource>().volume; }
 
 	[Fact]
-	public void TheSoundButtonMutesAndUnmutesWithTheMusicFadingBackIn()
+	public void TheSoundButtonClicksMutesAndUnmutesWithTheMusicFadingBackIn()
 	{
 		Play.Start();
-		Play.Run("tap SoundButton");
+		Assert.Contains("[sound] click", Output("tap SoundButton"));
 		Assert.True(AudioListener.pause);
 		Assert.Equal(0, PlayerPrefs.GetInt("SoundON", 1));
 		Assert.DoesNotContain("[sound]", Output("tap PlayButton", "wait 1"));
