@@ -487,10 +487,18 @@ public class ShopScript : MonoBehaviour {
 	#region Buy Help in shop
 	/// <summary>
 	/// index is tier*10 + kind. For example, 23 gives i = 2 (call help) and d = 1, so the buyer
-	/// gets 3 for 1000 points. The analytics event fires before the affordability check.
+	/// gets 3 for 1000 points. The analytics event fires only once the points are enough.
 	/// </summary>
 	void BuyHelp(int index)
 	{
+		int i = index % 10 - 1;
+		int d = index / 10 - 1;		
+		int count = helpData[i,d];
+		Debug.Log("Buy Help " + helpLine[i] + " " + count);
+		// Not enough points: nothing is charged or granted.
+		if(Core.System.point < helpPrice[i,d])
+			return;
+		
 		if(index == 11)
 			PlaytomicManager.P7_3_1_1_BuyCupKillers1();
 		else if(index == 12)
@@ -509,14 +517,6 @@ public class ShopScript : MonoBehaviour {
 			PlaytomicManager.P7_3_2_3_Buy2ndChance10();
 		else if(index == 33)
 			PlaytomicManager.P7_3_3_3_BuyMegaphone10();
-		
-		int i = index % 10 - 1;
-		int d = index / 10 - 1;		
-		int count = helpData[i,d];
-		Debug.Log("Buy Help " + helpLine[i] + " " + count);
-		// Not enough points: nothing is charged or granted.
-		if(Core.System.point < helpPrice[i,d])
-			return;
 		
 		Paid(helpPrice[i,d].ToString(),true);
 		switch (i)

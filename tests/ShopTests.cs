@@ -109,7 +109,7 @@ public class ShopTests
 		Page("Button Pet");
 		Play.Run("tap Pirate Item", "tap Pirate Item", "tap BackButton", "wait 1", "tap Button Cup", "wait 1.5");
 		Play.Run("tap Fire Item", "tap Fire Item", "tap BackButton", "wait 1", "tap Button Buy Gold", "tap Button Help", "wait 1.5");
-		Play.Run("tap BuyCupKiller10", "wait 0.5");
+		Assert.DoesNotContain("[metric] BuyCupKillers10", Logged("tap BuyCupKiller10", "wait 0.5"));
 		Assert.Equal(ItemStatus.UnBuy, Status("Pirate"));
 		Assert.Equal(ItemStatus.UnBuy, Shop.CupItem["Fire"].status);
 		Assert.Equal(0, Core.Data.itemDest);
