@@ -152,6 +152,10 @@ public class ItemSlotScript : MonoBehaviour {
 			Shop.Paid(Prize.text,usePoint);
 			ChangeStatus(ItemStatus.NoEquip);
 			Shop.SaveBuy();
+			if(Shop.page == ShopPage.PetShop)
+				PlaytomicManager.P7_1_2_BuyPets(Name.text);
+			else
+				PlaytomicManager.P7_2_2_BuyCup(Name.text);
 		}
 		else if(status == ItemStatus.NoEquip)
 		{

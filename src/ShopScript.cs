@@ -687,6 +687,7 @@ public class ShopScript : MonoBehaviour {
 			point.text = Core.System.point.ToString();
 			point.Commit();
 			PlayerPrefs.SetInt ("Point",Core.System.point);
+			Core.GUI.UpdatePoint();
 		}
 		else
 		{
@@ -705,6 +706,7 @@ public class ShopScript : MonoBehaviour {
 			cash.text = Core.System.cash.ToString();
 			cash.Commit();
 			PlayerPrefs.SetInt ("Cash",Core.System.cash);
+			Core.GUI.UpdateCash();
 		}
 	}
 	
@@ -742,6 +744,7 @@ public class ShopScript : MonoBehaviour {
 			cash.text = Core.System.cash.ToString();
 			cash.Commit();
 			PlayerPrefs.SetInt ("Cash",Core.System.cash);
+			Core.GUI.UpdateCash();
 		}
 	}
 	#endregion
@@ -767,15 +770,12 @@ public class ShopScript : MonoBehaviour {
         PlayerPrefs.SetInt("Cash", Core.System.cash);
 		
 		foreach(KeyValuePair<string, ItemSlotScript> p in PetItem){
-			// Writes 0 when the status is UnBuy and 1 otherwise. The analytics call fires for every
-			// item, not only new purchases.
+			// Writes 0 when the status is UnBuy and 1 otherwise.
 			PlayerPrefs.SetInt("Pet"+p.Key,p.Value.status == ItemStatus.UnBuy?0:1);
-			PlaytomicManager.P7_1_2_BuyPets(p.Key);
 		}
 		
 		foreach(KeyValuePair<string, ItemSlotScript> p in CupItem){
 			PlayerPrefs.SetInt("Cup"+p.Key,p.Value.status == ItemStatus.UnBuy?0:1);
-			PlaytomicManager.P7_2_2_BuyCup(p.Key);
 		}
 	}
 	

@@ -13,6 +13,19 @@ public class ShopTests
 
 	static ItemStatus Status(string pet) { return Shop.PetItem[pet].status; }
 
+	static string Text(string name) { return GameObject.Find(name).GetComponent<tk2dTextMesh>().text; }
+
+	/// <summary>The top texts, the shop's texts and the saved amounts agree.</summary>
+	static void Agree(int point, int cash)
+	{
+		Assert.Equal(point.ToString(), Text("PointText"));
+		Assert.Equal(point.ToString(), Text("ShopPoint"));
+		Assert.Equal(point, PlayerPrefs.GetInt("Point"));
+		Assert.Equal(cash.ToString(), Text("CashText"));
+		Assert.Equal(cash.ToString(), Text("ShopCash"));
+		Assert.Equal(cash, PlayerPrefs.GetInt("Cash", 5));
+	}
+
 	static string Logged(params string[] lines)
 	{
 		StringWriter log = new StringWriter();
@@ -39,9 +52,12 @@ public class ShopTests
 		Play.Run("tap Pirate Item", "wait 0.5");
 		Assert.Equal("pirate", Shop.pet.renderer.sharedMaterial.mainTexture.name);
 		Assert.Equal(ItemStatus.UnBuy, Status("Pirate"));
-		Play.Run("tap Pirate Item", "wait 0.5");
+		string log = Logged("tap Pirate Item", "wait 0.5");
+		Assert.Contains("[metric] BuyPets Pirate", log);
+		Assert.DoesNotContain("BuyPets Ninja", log);
+		Assert.DoesNotContain("BuyCup", log);
 		Assert.Equal(ItemStatus.NoEquip, Status("Pirate"));
-		Assert.Equal(1000, PlayerPrefs.GetInt("Point"));
+		Agree(1000, 5);
 		Assert.Equal(0, PlayerPrefs.GetInt("PetNinja"));
 		Play.Run("tap Pirate Item", "wait 0.5", "tap BackButton", "wait 1");
 		Assert.Equal(ShopPage.ShopMenu, Shop.page);
@@ -64,8 +80,8 @@ public class ShopTests
 		Page("Button Cup");
 		Play.Run("tap Fire Item", "wait 0.5");
 		Assert.True(Core.System.cupEffect.cupShop.enableEmission);
-		Play.Run("tap Fire Item", "wait 0.5");
-		Assert.Equal(3, PlayerPrefs.GetInt("Cash"));
+		Assert.Contains("[metric] BuyCup Fire", Logged("tap Fire Item", "wait 0.5"));
+		Agree(3000, 3);
 		Assert.Equal(1, PlayerPrefs.GetInt("CupFire"));
 		Assert.Equal(0, PlayerPrefs.GetInt("CupWood"));
 		Assert.Contains("[metric] TimeToSeeCupTextures", Logged("tap BackButton", "wait 1"));
@@ -96,10 +112,9 @@ public class ShopTests
 		Page("Button Help");
 		Play.Run("tap BuyCallHelp3", "wait 0.5");
 		Assert.Equal(3, PlayerPrefs.GetInt("ItemAsk"));
-		Assert.Equal(2000, PlayerPrefs.GetInt("Point"));
+		Agree(2000, 5);
 		Play.Run("tap BackButton", "wait 1", "tap Button Buy Gold", "wait 0.5");
-		Assert.Equal(1000, PlayerPrefs.GetInt("Point"));
-		Assert.Equal(6, PlayerPrefs.GetInt("Cash"));
+		Agree(1000, 6);
 	}
 
 	[Fact]
