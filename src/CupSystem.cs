@@ -1321,7 +1321,7 @@ public class CupSystem : MonoBehaviour {
 			wrong++;
 		}
 		
-		if (extraAnswer > 0) {
+		if (extraAnswer > 0 && !destroyMode) {
 			extraAnswer--;
 		} else {
 			answered++;

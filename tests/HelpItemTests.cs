@@ -65,6 +65,19 @@ public class HelpItemTests
 	}
 
 	[Fact]
+	public void ASecondChanceTakenBeforeTheCupKillerStillForgivesAWrongPick()
+	{
+		Pick(1);
+		Play.Run("tap SecondChance", "tap CupKiller");
+		Play.Tap(Play.Cup(false));
+		Play.Run("wait 3");
+		Play.Tap(Play.Cup(false));
+		Play.Run("wait 3");
+		Play.Tap(Play.Cup(true));
+		Play.Until(() => Core.System.status == SwitchStatus.Win);
+	}
+
+	[Fact]
 	public void CallHelpBlinksTheBallCupAndTheBirdFliesThereThenPecks()
 	{
 		Pick(1);
