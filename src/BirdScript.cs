@@ -360,13 +360,13 @@ public class BirdScript : MonoBehaviour {
 		int[] array = {1, 3};
 		// The loop starts at FlyPath[1] or FlyPath[3] and wraps around the whole list.
 		int randPath = array[Random.Range(0, array.Length)];
-		Transform[] flyPath = new Transform[FlyPath.Length];
+		Vector3[] flyPath = new Vector3[FlyPath.Length];
 		for(int i = 0; i<flyPath.Length; i++)
 		{
 			int index = (i + randPath)%FlyPath.Length;
-			flyPath[i] = FlyPath[index];
+			flyPath[i] = FlyPath[index].position;
 			if(i==0)
-				flyPath[i].position += Vector3.up*1;
+				flyPath[i] += Vector3.up*1;
 		}
 		
 		iTween.MoveTo(gameObject, iTween.Hash("path", flyPath, "speed", speed, 

@@ -5,7 +5,7 @@ using Xunit;
 public class BirdAndBallTests
 {
 	/// <summary>A Chase round at the saved level, started with the seed that makes the bird or a ball come.</summary>
-	static void Round(int seed, int level, Action prefs = null)
+	static void Round(int seed, int level, Action prefs = null, Action built = null)
 	{
 		Host.Reset(seed);
 		PlayerPrefs.SetInt("levelChase", level);
@@ -13,6 +13,7 @@ public class BirdAndBallTests
 		PlayerPrefs.SetInt("OpenTutorialPage5", 1);
 		if (prefs != null) prefs();
 		Scene.Build();
+		if (built != null) built();
 		Play.Run("wait 7", "tap RemindLater", "wait 1", "tap PlayButton", "wait 1", "tap Chase");
 	}
 
@@ -24,12 +25,14 @@ public class BirdAndBallTests
 	}
 
 	[Fact]
-	public void TheBirdLandsWorksOnTheGroundAndATapSendsItAway()
+	public void TheBirdFliesAroundLandsWorksOnTheGroundAndATapSendsItAway()
 	{
-		Round(3, 3);
+		Vector3[] waypoints = null;
+		Round(3, 3, null, () => waypoints = Array.ConvertAll(Core.System.birdScript.FlyPath, t => t.position));
 		BirdScript bird = Core.System.birdScript;
 		Assert.Equal("fly", bird.myQueue[0].type);
 		Play.Until(() => bird.state == BirdScript.bState.OnGround, 10);
+		Assert.Equal(waypoints, Array.ConvertAll(bird.FlyPath, t => t.position));
 		Play.Until(() => bird.myQueue.Count > 0 && bird.myQueue[0].type != "fly", 10);
 		Assert.Equal(bird.transform.position.x, bird.shadow.position.x, 3);
 		Assert.True(bird.shadow.renderer.material.color.a > 0);
