@@ -71,9 +71,9 @@ public class DisplayGameAds : MonoBehaviour
 		{
 			if(showForTime)
 			{
-				// OnGUI can run several times a frame, so this timer can grow faster than real
-				// time.
-				currentTime += Time.deltaTime;
+				// OnGUI runs several times a frame, so the timer counts only the repaint.
+				if(Event.current.type == EventType.Repaint)
+					currentTime += Time.deltaTime;
 				if(currentTime >= timeToShow)
 				{
 					// Disabling stops OnGUI, so the ad is no longer drawn.

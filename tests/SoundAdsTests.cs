@@ -42,6 +42,18 @@ public class SoundAdsTests
 	}
 
 	[Fact]
+	public void AGameAdShownForATimeStaysForThatTime()
+	{
+		Fresh();
+		DisplayGameAds ad = GameObject.Find("GameAds").GetComponent<DisplayGameAds>();
+		ad.showForTime = true;
+		Play.Run("wait 4.8");
+		Assert.True(ad.enabled);
+		Play.Run("wait 0.4");
+		Assert.False(ad.enabled);
+	}
+
+	[Fact]
 	public void ARestartKeepsTheSoundOff()
 	{
 		Play.Start(() => PlayerPrefs.SetInt("SoundON", 0));

@@ -3,15 +3,24 @@ namespace UnityEngine
 {
 	public class GUISkin : Object { }
 
+	public enum EventType { Layout, Repaint }
+
+	/// <summary>The GUI event OnGUI is handling: each frame runs it once to lay out and once to repaint.</summary>
+	public class Event
+	{
+		public static Event current = new Event();
+		public EventType type;
+	}
+
 	public static class GUI
 	{
 		public static GUISkin skin;
 
-		/// <summary>True in the frame the mouse is released inside the rect (GUI y grows downward).</summary>
+		/// <summary>True in the repaint of the frame the mouse is released inside the rect (GUI y grows downward).</summary>
 		public static bool Button(Rect position, string text)
 		{
 			Vector3 m = Input.mousePosition;
-			return Input.GetMouseButtonUp(0) && position.Contains(new Vector2(m.x, Screen.height - m.y));
+			return Event.current.type == EventType.Repaint && Input.GetMouseButtonUp(0) && position.Contains(new Vector2(m.x, Screen.height - m.y));
 		}
 
 		public static void Label(Rect position, string text) { }

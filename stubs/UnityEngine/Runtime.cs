@@ -133,7 +133,7 @@ namespace UnityEngine
 			comp.gameObject.components.Remove(comp);
 		}
 
-		/// <summary>One frame: Start, FixedUpdate and physics, Update, coroutines, OnGUI, then due destructions.</summary>
+		/// <summary>One frame: Start, FixedUpdate and physics, Update, coroutines, OnGUI (layout, then repaint), then due destructions.</summary>
 		internal static void Frame()
 		{
 			Time.Advance();
@@ -151,7 +151,11 @@ namespace UnityEngine
 			foreach (MonoBehaviour b in all)
 				if (!b.destroyed && b.gameObject.activeInHierarchy)
 					foreach (Coroutine c in b.coroutines.ToArray()) c.Resume();
-			Each(all, "OnGUI");
+			foreach (EventType type in new[] { EventType.Layout, EventType.Repaint })
+			{
+				Event.current.type = type;
+				Each(all, "OnGUI");
+			}
 			foreach (KeyValuePair<Object, double> d in new List<KeyValuePair<Object, double>>(destroyAt))
 				if (d.Value <= Time.now + 1e-6)
 				{
