@@ -19,12 +19,13 @@ public class GenFlyingObject : MonoBehaviour {
 	
 	public AudioClip SFX_smash_glass;
 	public AudioClip SFX_clean_glass;
+	FingerGestures.FingerTapHandler tap;
 	
 	// Use this for initialization
 	void Start () {
 		// Any tap whose ray meets a collider on the layer within 10 units sends ShotDown to that
 		// object.
-		FingerGestures.OnFingerTap += ( fingerIndex,  fingerPos,  tapCount) => {
+		FingerGestures.OnFingerTap += tap = ( fingerIndex,  fingerPos,  tapCount) => {
 			Ray ray = cam.ScreenPointToRay(fingerPos);
 			RaycastHit hit;
 			if(Physics.Raycast(ray, out hit, 10, layer)){
@@ -36,6 +37,11 @@ public class GenFlyingObject : MonoBehaviour {
 		// Registers the glass clips by asset so GlassScript can play them by clip name.
 		SoundEffectManager.AddClip(SFX_smash_glass);
 		SoundEffectManager.AddClip(SFX_clean_glass);
+	}
+	
+	void OnDestroy(){
+		// The static tap event would otherwise keep calling the handler after the scene is gone.
+		FingerGestures.OnFingerTap -= tap;
 	}
 	
 	public IEnumerator GenWithDelay(float time){

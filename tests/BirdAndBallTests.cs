@@ -89,6 +89,19 @@ public class BirdAndBallTests
 	}
 
 	[Fact]
+	public void AfterTheSceneLoadsAgainATapHitsTheBirdOnce()
+	{
+		Round(3, 3);
+		foreach (GameObject go in new System.Collections.Generic.List<GameObject>(Host.Objects())) UnityEngine.Object.Destroy(go);
+		Scene.Build();
+		Core.System.bChcBird = 100;
+		Play.Run("wait 7", "tap RemindLater", "wait 1", "tap PlayButton", "wait 1", "tap Chase");
+		BirdScript bird = Core.System.birdScript;
+		Play.Until(() => bird.state == BirdScript.bState.OnGround, 20);
+		Assert.Single(System.Text.RegularExpressions.Regex.Matches(SoundAdsTests.Output("tap Bird"), "ClickBall"));
+	}
+
+	[Fact]
 	public void ABallAtTheEndOfItsPathCracksTheGlassAndTapsClearIt()
 	{
 		Round(10, 6);

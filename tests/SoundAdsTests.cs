@@ -14,7 +14,7 @@ public class SoundAdsTests
 		return o.ToString();
 	}
 
-	static string Output(params string[] lines) { return Output(() => Play.Run(lines)); }
+	internal static string Output(params string[] lines) { return Output(() => Play.Run(lines)); }
 
 	static void Fresh(System.Action prefs = null)
 	{
