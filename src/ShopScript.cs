@@ -96,6 +96,7 @@ public class ShopScript : MonoBehaviour {
 	ShopPage tempCashPage = ShopPage.ShopMenu;
 	
 	public GameObject backOnCashShop = null;
+	FingerGestures.TapHandler tapModels;
 	
 	/// <summary>
 	/// Marks two pet costumes as owned on every start, so they never show as unbought.
@@ -134,7 +135,7 @@ public class ShopScript : MonoBehaviour {
 		FingerGestures.OnDragEnd += DragEnd;
 		
 		// register a tap event
-		FingerGestures.OnTap += (Vector2 fingerPos, int tapCount) => 
+		FingerGestures.OnTap += tapModels = (Vector2 fingerPos, int tapCount) => 
 		{
 			// A tap anywhere turns both preview models back to their resting pose.
 			iTween.RotateTo(lists["Model Pet"],iTween.Hash("y",180,"time",0.75f));
@@ -181,6 +182,15 @@ public class ShopScript : MonoBehaviour {
 		cash.Commit();
 		
 		petAnim.animation.CrossFade("shop");
+	}
+	
+	void OnDestroy()
+	{
+		// The static gesture events would otherwise keep calling this shop after the scene is gone.
+		FingerGestures.OnDragBegin -= DragBegan;
+		FingerGestures.OnDragMove -= DragMove;
+		FingerGestures.OnDragEnd -= DragEnd;
+		FingerGestures.OnTap -= tapModels;
 	}
 	
 	/// <summary>
