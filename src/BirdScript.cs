@@ -63,6 +63,7 @@ public class BirdScript : MonoBehaviour {
 	IEnumerator DoWork()
 	{
 		myWork = myQueue[0];
+		BirdQueue work = myWork;
 		int rand = 0;
 		switch(myWork.type)
 		{
@@ -147,7 +148,8 @@ public class BirdScript : MonoBehaviour {
 		
 		yield return new WaitForSeconds( myWork.queueTime );
 		// Advice and BackToWork stop the chain here; EndAdvice, BackToWork or ShotDown restarts it.
-		if(stopWork)
+		// An item replaced during the wait (advice, ShotDown) has a new runner, so this one stops.
+		if(stopWork || myWork != work)
 			yield break;
 		// The queue may have been cleared during the wait, so removal is guarded.
 		if(myQueue.Count > 0)

@@ -45,15 +45,21 @@ public class BirdAndBallTests
 	[Fact]
 	public void CallHelpWalksALandedBirdToTheBallCup()
 	{
-		Round(3, 3, () => PlayerPrefs.SetInt("ItemAsk", 1));
+		Round(6, 3, () => PlayerPrefs.SetInt("ItemAsk", 1), () => Core.System.bChcBird = 100);
 		BirdScript bird = Core.System.birdScript;
 		Play.ToSelect();
 		Play.Until(() => bird.state == BirdScript.bState.OnGround, 10);
-		Play.Run("wait 1", "tap CallHelp");
+		BirdQueue work = bird.myQueue[0];
+		// Called as the bird starts a new item, so the walk ends before that item's wait.
+		Play.Until(() => bird.myQueue[0] != work, 10);
+		Play.Run("tap CallHelp");
 		Cup ball = Play.Cup(true);
 		Play.Until(() => bird.myQueue.Count > 0 && bird.myQueue[0].type == "peck", 10);
 		Assert.Equal(BirdScript.bState.OnGround, bird.state);
 		Assert.True(Vector3.Distance(bird.transform.position, ball.transform.position) < 1.5f);
+		BirdQueue peck = bird.myQueue[0];
+		Play.Run("wait 3.9");
+		Assert.Same(peck, bird.myQueue[0]);
 	}
 
 	[Fact]
