@@ -93,22 +93,22 @@ public class Hegdehog : MonoBehaviour {
 	
 	public void ToIdle(){
 		state = HegdehogState.Idle;
-		StartCoroutine(Idle());
+		StopCoroutine("Idle");
+		StartCoroutine("Idle");
 	}
 	
 	/// <summary>
-	/// Restarts itself after each idle length, so it loops forever; each ToIdle call adds another
-	/// loop.
+	/// Restarts itself after each idle length, so it loops forever; ToIdle stops the loop before it
+	/// starts a new one.
 	/// </summary>
 	IEnumerator Idle(){
 		if(state == HegdehogState.Idle){
 			anim.CrossFade("Idle");
 		}
 		
-		// animation["Idle"].time is the current play time, not the length, so the wait can vary.
-		yield return new WaitForSeconds(animation["Idle"].time);
+		yield return new WaitForSeconds(animation["Idle"].length);
 		
-		StartCoroutine(Idle());
+		StartCoroutine("Idle");
 	}
 	
 	public void ToWin(){

@@ -9,6 +9,8 @@ namespace UnityEngine
 	{
 		public string name;
 		public int layer;
+		/// <summary>The clip's length in seconds.</summary>
+		public float length = 1f;
 		internal bool playing;
 		internal double startedAt;
 
