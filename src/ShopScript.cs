@@ -841,7 +841,8 @@ public class ShopScript : MonoBehaviour {
 		string send = show?"Show":"Hide";
 		SendHelper("Shop Cash",send);
 		
-		UpdateScrollBar = !show;
+		// Only the pet and cup pages have a list to scroll.
+		UpdateScrollBar = !show && (page == ShopPage.PetShop || page == ShopPage.CupShop);
 		// Read by Back when it leaves the cash shop. Calling this with false stores the current
 		// page again.
 		tempCashPage = page;
