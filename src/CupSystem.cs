@@ -760,7 +760,7 @@ public class CupSystem : MonoBehaviour {
 		if (mode == GameMode.Chase) {
 			if (level <= 5) {
 				amount = 0; chance = 0;
-			} else if (level > 5 && level < 30) {
+			} else if (level > 5 && level <= 30) {
 				amount = 1 + ((int)(level * Random.Range(0.5f, 1f) * 0.1f));
 				chance = (int) (objBase + level * objLVL);
 				if (amount > 1){ amount = 1; }
