@@ -8,10 +8,10 @@ public class BirdQueue {
 	public bool canCancel;
 	public float queueTime = 6f;
 	
-	public BirdQueue( string _type, float _time, bool _canCencel=false )
+	public BirdQueue( string _type, float _time, bool _canCancel=false )
 	{
 		type = _type;
 		queueTime = _time;
-		canCancel = _canCencel;
+		canCancel = _canCancel;
 	}
 }

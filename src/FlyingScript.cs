@@ -11,7 +11,7 @@ public class FlyingScript : MonoBehaviour {
 	public float force = 20f;
 	public string type = "football";
 	
-	bool isCashScreen;
+	bool isCrashScreen;
 	
 	// Use this for initialization
 	void Start () {
@@ -46,13 +46,13 @@ public class FlyingScript : MonoBehaviour {
 		GlassScript newGlass = Instantiate(glass, transform.position, Quaternion.Euler(0,180,0)) as GlassScript;
 		newGlass.transform.localScale = Vector3.one * Random.Range(0.6f, 1f);
 		// Set before ShotDown so the fly-by sound is not played for a ball that hit the glass.
-		isCashScreen = true;
+		isCrashScreen = true;
 		ShotDown();
 	}
 	
 	public void ShotDown(){
 		
-		if(!isCashScreen) audio.Play();
+		if(!isCrashScreen) audio.Play();
 		
 		// Stops the path tween so physics takes over; otherwise CrashScreen could still fire after
 		// a tap.
