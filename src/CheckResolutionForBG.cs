@@ -7,7 +7,7 @@ public class CheckResolutionForBG : MonoBehaviour {
 	/// aspect enables only the other one.
 	/// </summary>
 	void Awake () {
-        if (((float)Screen.width / (float)Screen.height) > 1.6f)
+        if (((float)Screen.width / Screen.height) > 1.6f)
         {
             if (isForWide)
                 gameObject.active = true;

@@ -811,7 +811,7 @@ public class ShopScript : MonoBehaviour {
 		// The extra slot makes the thumb 1/(n+1). With 5 items, scrollSize is 1/6 and maxView is
 		// -0.01 - 0.3*(6-3) = -0.91.
 		int countAll = itemCount + 1;
-		scrollSize = 1.0f/(float)countAll;
+		scrollSize = 1.0f/countAll;
 		
 		scrollValue = GUI.VerticalScrollbar(scrollRect, scrollValue, scrollSize, 0.0f, 1.0f);
 		

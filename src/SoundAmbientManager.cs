@@ -15,8 +15,7 @@ public class SoundAmbientManager : MonoBehaviour {
 	void RandomAmbient(int clipIndex)
 	{
 		// Integer Range excludes 30, so the delay is 5 to 29 whole seconds.
-		int i = UnityEngine.Random.Range(5,30);
-		StartCoroutine(playAmbientWithDelay(i,clipIndex));
+		StartCoroutine(playAmbientWithDelay(UnityEngine.Random.Range(5,30),clipIndex));
 	}
 	
 	IEnumerator playAmbientWithDelay(float delay,int clipIndex){
