@@ -193,7 +193,7 @@ public class CupSystem : MonoBehaviour {
 						Core.GUI.Hide("Replay");
 					}
 				} else {
-					if (PlayerPrefs.GetInt("OpenTutorialPage4") == 0 && level == 5) {
+					if (PlayerPrefs.GetInt("OpenTutorialPage4") == 0 && level == gambleBaseLVL) {
 						GameObject.Find("TutorialManager").SendMessage("OpenTutorialInGame", 4);
 						PlayerPrefs.SetInt("OpenTutorialPage4", 1);
 						
